@@ -11,10 +11,10 @@ namespace docker_compose
         {
             string _args = string.Join(" ", args);
             var r = new Regex(@"\\");
-            // Greedy ".*" drops everything on the line before the last "\home", so a UNC prefix
-            // and any earlier arguments are removed, leaving "\home\..." ready for slash
+            // Only the UNC prefix ("\\server\share") right before "\home" is removed; every
+            // argument stays, and "\home\..." is left ready for slash
             // conversion.
-            var regUnc = new Regex(@".*(?=\\home)");
+            var regUnc = new Regex(@"\\\\[^\\]+\\[^\\]+(?=\\home)");
             _args = regUnc.Replace(_args, "");
             _args = r.Replace(_args, @"/");
             Process process = new Process();
