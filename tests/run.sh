@@ -2,7 +2,7 @@
 # Runs the program as users do on two UNC -f paths and checks the merged config.
 set -e
 cd "$(dirname "$0")/.."
-dotnet build src -o bin -v q -nologo >/dev/null
+dotnet build src -o bin -v q -nologo
 dir=$(mktemp -d /home/test.XXXXXX)
 printf 'version: "3"\nservices:\n  web:\n    image: nginx\n' >"$dir/a.yml"
 printf 'version: "3"\nservices:\n  web:\n    ports: ["8080:80"]\n' >"$dir/b.yml"
