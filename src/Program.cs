@@ -9,6 +9,7 @@ namespace docker_compose
     {
         static void Main(string[] args)
         {
+            args = Array.ConvertAll(args, a => a.Contains(' ') ? "\"" + a + "\"" : a);
             string _args = string.Join(" ", args);
             var r = new Regex(@"\\");
             // Only the UNC prefix ("\\server\share") right before "\home" is removed; every
@@ -33,6 +34,8 @@ namespace docker_compose
             {
                 Console.WriteLine(process.StandardOutput.ReadLine());
             }
+            process.WaitForExit();
+            Environment.ExitCode = process.ExitCode;
             Thread.Sleep(100);
         }
     }
